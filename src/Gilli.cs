@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum GilliState{eNONE,eJUMPING,eFLICKABLE,eFLYING}
 [System.Serializable]
 public class GilliData
 {
