@@ -116,7 +116,7 @@ public static partial class Host
 		StoreThandaTab tab = Add<StoreThandaTab> ("Tab", Obj ("Tabs", panel).transform);
 		Transform t0 = tab.transform;
 		tab._Store = store;
-		tab._BuyBtn = Btn ("Buy", t0, tab, t => t.OnBuyClicked ()).gameObject;
+		tab._BuyBtn = Hidden (Btn ("Buy", t0, tab, t => t.OnBuyClicked ()).gameObject);
 		Add<Image> ("Icon", tab._BuyBtn.transform);
 		Label ("Cost", tab._BuyBtn.transform, "Buy");
 		tab._SelectBtn = Btn ("Select", t0, tab, t => t.OnSelectClicked ()).gameObject;
