@@ -233,5 +233,83 @@ public static partial class Host
 
 	static void GameScene ()
 	{
+		Camera cam = MainCamera ();
+		CameraHandler follow = cam.gameObject.AddComponent<CameraHandler> ();
+		GameObject background = Obj ("Background");
+		CamPerspectiveMovement parallax = background.AddComponent<CamPerspectiveMovement> ();
+		parallax._Camera = cam.transform;
+		parallax._Fraction = 0.5f;
+		ScreenPatternHandler patterns = background.AddComponent<ScreenPatternHandler> ();
+		patterns._Patterns = new[] { mPatternPrefab };
+		patterns._PatternPointers = new Transform[5];
+		for (int i = 0; i < 5; i++)
+			patterns._PatternPointers[i] = At (Obj ("Row" + i, background.transform), -4f, 4f - 2f * i).transform;
+		Obj ("ScoreHandler", null, typeof (ScoreHandler));
+		GameplayManager manager = Add<GameplayManager> ("GameplayManager");
+
+		GameObject g = Obj ("Gilli", null, typeof (SpriteRenderer), typeof (Rigidbody2D), typeof (CircleCollider2D), typeof (PolygonCollider2D));
+		Gilli gilli = g.AddComponent<Gilli> ();
+		follow._Target = g.transform;
+		gilli._rigidBody = g.GetComponent<Rigidbody2D> ();
+		gilli._Gillis = mGillis;
+		gilli._Shadow = At (Obj ("Shadow"), 0f, -1f).transform;
+		gilli._Flag = At (Obj ("Flag"), 0f, -1f);
+		gilli._BalloonBlast = mBlastPrefab;
+		gilli._GroundHitParticle = mGroundHitPrefab;
+		gilli._ScoreEffect = mScoreEffectPrefab;
+		gilli._CommentText = At (Obj ("CommentText", null, typeof (TextMesh), typeof (CommentText)), 0f, 2f);
+		gilli._cameraHandlers = new[] { follow };
+		gilli._cameraPerspectives = new[] { parallax };
+		gilli._EnvMaxDistances = new[] { 200, 250, 300 };
+		gilli._MaxDistanceObj = Obj ("MaxDistance", null, typeof (PolygonCollider2D));
+		Obj ("GilliTrigger", null, typeof (PolygonCollider2D));
+		Obj ("Ground", null, typeof (PolygonCollider2D));
+		Obj ("Balloon", null, typeof (PolygonCollider2D));
+		foreach (string trigger in new[] { "MaxDistance", "GilliTrigger", "Balloon" })
+			Find (trigger).GetComponent<Collider2D> ().isTrigger = true;
+		Obj ("Prop", null, typeof (Rigidbody2D), typeof (PolygonCollider2D), typeof (Property)).tag = "Property";
+
+		SwipeGesture swipe = Add<SwipeGesture> ("SwipeGesture");
+		swipe._Gilli = gilli;
+		swipe._Thandas = mThandas;
+		swipe._touchObj = Obj ("Touch", swipe.transform);
+		gilli._SwipeGesture = swipe;
+
+		GameplayHUD hud = Add<GameplayHUD> ("HUD");
+		Transform h = hud.transform;
+		GameObject frame = Obj ("ProgressFrame", h);
+		hud._ProgressBar = Add<Image> ("Progress", frame.transform);
+		Hidden (frame);
+		hud._TapObj = Btn ("Tap", h, hud, t => t.OnTapClicked ()).gameObject;
+		hud._PauseObj = Btn ("Pause", h, hud, t => t.OnPauseClicked ()).gameObject;
+		hud._ScoreText = Label ("Score", h, "0");
+		hud._LevelText = Label ("Level", h);
+		hud._LevelHitCount = new[] { 3, 5, 7 };
+		hud._ThirdThemeSprite = Resources.Load<Sprite> ("Modes/3");
+		hud._InstructionPanel = Obj ("InstructionPanel", h);
+		Btn ("GotIt", hud._InstructionPanel.transform, hud, t => t.CloseInstructionPage ());
+		Hidden (hud._InstructionPanel);
+		hud.themeUnlockedPanel = Obj ("ThemeUnlocked", h);
+		Add<Image> ("Theme", hud.themeUnlockedPanel.transform);
+		Btn ("OK", hud.themeUnlockedPanel.transform, hud.themeUnlockedPanel, p => p.SetActive (false));
+		Hidden (hud.themeUnlockedPanel);
+		manager._Gilli = gilli;
+		manager._SwipeGesture = swipe;
+		manager._GameplayHUD = hud;
+
+		PauseScreen pause = Add<PauseScreen> ("PauseScreen");
+		Transform p0 = pause.transform;
+		Btn ("Resume", p0, pause, t => t.ResumeClicked ());
+		Btn ("Home", p0, pause, t => t.OnHomeClicked ());
+		pause._SoundOn = Btn ("SoundOn", p0, pause, t => t.SoundClicked (false)).gameObject;
+		pause._SoundOff = Btn ("SoundOff", p0, pause, t => t.SoundClicked (true)).gameObject;
+		pause._QuitPanel = Obj ("QuitPanel", p0);
+		Btn ("Yes", pause._QuitPanel.transform, pause, t => t.OnYesButtonClicked ());
+		Btn ("No", pause._QuitPanel.transform, pause, t => t.OnNoButtonClicked ());
+		Hidden (pause._QuitPanel);
+		hud._PauseScreen = Hidden (pause.gameObject);
+
+		hud._ResultScreen = Hidden (Obj ("Result"));
+		Fps ();
 	}
 }
