@@ -30,6 +30,7 @@ public static partial class Host
 	public static void Boot ()
 	{
 		Player.Reset ();
+		ExternalInterfaceHandler.Instance.receivedStatus = "true";
 		mQuit = false;
 		MakeAssets ();
 		SceneManager.Register ("SplashScene", SplashScene);

@@ -51,6 +51,13 @@ public static partial class Host
 		return go;
 	}
 
+	static void BatImages (ThandaTab tab)
+	{
+		tab._PowerProgress = Add<Image> ("Power", tab.transform);
+		tab._StrengthProgress = Add<Image> ("Strength", tab.transform);
+		tab._Thanda = Add<Image> ("Thanda", tab.transform);
+	}
+
 	static Camera MainCamera ()
 	{
 		Camera cam = Add<Camera> ("Main Camera");
@@ -125,9 +132,7 @@ public static partial class Host
 		Label ("Level", tab._UnlockLevel.transform);
 		tab._Coinstext = Label ("Price", t0);
 		tab._Nametext = Label ("Name", t0);
-		tab._PowerProgress = Add<Image> ("Power", t0);
-		tab._StrengthProgress = Add<Image> ("Strength", t0);
-		tab._Thanda = Add<Image> ("Thanda", t0);
+		BatImages (tab);
 		tab.watchVideoImage = Resources.Load<Sprite> ("WatchVideo");
 		store._ThandaTab = Hidden (tab.gameObject);
 
@@ -309,7 +314,32 @@ public static partial class Host
 		Hidden (pause._QuitPanel);
 		hud._PauseScreen = Hidden (pause.gameObject);
 
-		hud._ResultScreen = Hidden (Obj ("Result"));
+		ResultScreen result = Add<ResultScreen> ("Result");
+		Transform r = result.transform;
+		result._StoreScreen = mStorePrefab;
+		result._Thandas = mThandas;
+		result._ScoreTxt = Label ("Score", r);
+		result._BestScoreTxt = Label ("BestScore", r);
+		result._DistanceTxt = Label ("Distance", r);
+		result._MaxDistTxt = Label ("MaxDist", r);
+		result._EarnedCoinTxt = Label ("EarnedCoins", r);
+		result._CoinsTxt = Label ("Coins", r);
+		At (result._CoinsTxt.gameObject, 4f, 3f);
+		result._highScoreObject = Label ("NewBest", r, "New best score!");
+		result._maxDistObject = Label ("NewMax", r, "New max distance!");
+		Hidden (result._highScoreObject.gameObject);
+		Hidden (result._maxDistObject.gameObject);
+		result._doubleCoinBtn = Btn ("DoubleCoins", r, result, t => t.DoubleCoinsBtnClicked ());
+		result._empatyObject = At (Obj ("CoinStart", r), -4f, 0f);
+		result._coinImage = mCoinPrefab;
+		result._ThandaTabUpdate = Add<ThandaTabUpdate> ("Bat", r);
+		result._ThandaTabUpdate._ThandaName = Label ("BatName", result._ThandaTabUpdate.transform);
+		BatImages (result._ThandaTabUpdate);
+		Btn ("Store", r, result, t => t.OnStoreBtnClicked ());
+		Btn ("Home", r, result, t => t.OnHomeBtnClicked ());
+		Btn ("Retry", r, result, t => t.OnRetryBtnClicked ());
+		Btn ("Share", r, result, t => t.OnShareBtnClicked ());
+		hud._ResultScreen = Hidden (result.gameObject);
 		Fps ();
 	}
 }

@@ -10,22 +10,6 @@ public class GameTests : HostTest
 		Run ("wait 2");
 	}
 
-	static string Play ()
-	{
-		return Run ("click Mode(Clone)", "wait 1", "click GotIt");
-	}
-
-	// A turn: tap, the gilli reaches the trigger, a swipe across it, then it lands at x.
-	static string Shot (float x, string swipe = "swipe 540 300 740 420 0.2")
-	{
-		return Run ("click Tap", "touch Gilli GilliTrigger", swipe, "put Gilli " + x + " 0", "touch Gilli Ground", "wait 3");
-	}
-
-	static string Miss ()
-	{
-		return Run ("click Tap", "touch Gilli GilliTrigger", "touch Gilli Ground", "wait 3");
-	}
-
 	static Vector2 Velocity ()
 	{
 		return Host.Find ("Gilli").GetComponent<Rigidbody2D> ().velocity;
@@ -100,7 +84,7 @@ public class GameTests : HostTest
 	}
 
 	[Fact]
-	public void ABalloonAddsFiftyAndTheMaxDistanceStopsTheShot ()
+	public void ABalloonAddsFifty ()
 	{
 		Play ();
 		Run ("click Tap", "touch Gilli GilliTrigger", "swipe 540 300 740 420 0.2");
@@ -108,9 +92,7 @@ public class GameTests : HostTest
 		Assert.Contains ("sound: BalloonHit", balloon);
 		Assert.Contains ("ScoreEffect(Clone): +50", balloon);
 		Assert.False (Host.Find ("Balloon").activeSelf);
-		string max = Run ("put Gilli 200 0", "touch Gilli MaxDistance");
-		Assert.Contains ("CommentText: Max Distance Reached in this Mode!", max);
-		Assert.Contains ("Score: 1050", max);
+		Assert.Contains ("Score: 700", Run ("put Gilli 130 0", "touch Gilli Ground", "wait 1"));
 	}
 
 	[Fact]
@@ -167,7 +149,7 @@ public class GameTests : HostTest
 	}
 
 	[Fact]
-	public void TheCameraAndBackgroundFollowTheGilliUntilTheMaxDistance ()
+	public void TheCameraAndBackgroundFollowTheGilliUntilTheMaxDistanceStopsTheShot ()
 	{
 		Play ();
 		// Twelve columns of five rows, 7 units apart.
@@ -178,7 +160,9 @@ public class GameTests : HostTest
 		Run ("click Tap", "touch Gilli GilliTrigger", "swipe 540 300 740 420 0.2", "put Gilli 50 0");
 		Assert.Equal (50f, Host.Find ("Main Camera").transform.position.x);
 		Assert.Equal (25f, Host.Find ("Background").transform.position.x);
-		Run ("put Gilli 200 0", "touch Gilli MaxDistance", "put Gilli 220 0");
+		string max = Run ("put Gilli 200 0", "touch Gilli MaxDistance", "put Gilli 220 0");
+		Assert.Contains ("CommentText: Max Distance Reached in this Mode!", max);
+		Assert.Contains ("Score: 1000", max);
 		Assert.Equal (200f, Host.Find ("Main Camera").transform.position.x);
 		Run ("wait 3");
 		Assert.Equal (new Vector3 (0f, 0f, -10f), Host.Find ("Main Camera").transform.position);

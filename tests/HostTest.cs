@@ -30,4 +30,20 @@ public abstract class HostTest
 		Assert.DoesNotContain ("Exception", mOut.ToString ());
 		return mOut.ToString ();
 	}
+
+	protected static string Play ()
+	{
+		return Run ("click Mode(Clone)", "wait 1", "click GotIt");
+	}
+
+	// A turn: tap, the gilli reaches the trigger, a swipe across it, then it lands at x.
+	protected static string Shot (float x, string swipe = "swipe 540 300 740 420 0.2")
+	{
+		return Run ("click Tap", "touch Gilli GilliTrigger", swipe, "put Gilli " + x + " 0", "touch Gilli Ground", "wait 3");
+	}
+
+	protected static string Miss ()
+	{
+		return Run ("click Tap", "touch Gilli GilliTrigger", "touch Gilli Ground", "wait 3");
+	}
 }

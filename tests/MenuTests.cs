@@ -106,4 +106,26 @@ public class MenuTests : HostTest
 		Run ("click Back");
 		Assert.False (Host.Find ("OptionsPanel"));
 	}
+
+	[Fact]
+	public void TweenComponentsAnimateToTheirTargetsAndTheHandLoops ()
+	{
+		Run ("wait 1.5");
+		Assert.InRange (Host.Find ("MoveBy").transform.position.y, 0.1f, 0.9f);
+		Run ("wait 0.6");
+		Assert.Equal (new Vector3 (0f, 1f, 0f), Host.Find ("MoveBy").transform.position);
+		Assert.Equal (Vector3.zero, Host.Find ("MoveFrom").transform.position);
+		Assert.Equal (new Vector3 (2f, 1f, 0f), Host.Find ("MoveTo").transform.position);
+		Assert.Equal (new Vector3 (2f, 2f, 2f), Host.Find ("ScaleBy").transform.localScale);
+		Assert.Equal (new Vector3 (3f, 3f, 3f), Host.Find ("ScaleTo").transform.localScale);
+		Assert.Equal (new Color (1f, 0f, 0f), Host.Find ("ColorTo").GetComponent<SpriteRenderer> ().color);
+		Assert.False (Host.Find ("MoveBy").GetComponent<iTween> ());
+		Run ("click Instructions", "wait 0.5");
+		Transform hand = Host.Find ("Hand").transform;
+		Assert.InRange (hand.position.x, -0.1f, 0.1f);
+		Run ("wait 0.45");
+		Assert.InRange (hand.position.x, 0.7f, 1f);
+		Run ("wait 0.1");
+		Assert.InRange (hand.position.x, -1f, -0.7f);
+	}
 }
