@@ -153,10 +153,9 @@ public static partial class Host
 		Text text = t.GetComponent<Text> ();
 		TextMesh mesh = t.GetComponent<TextMesh> ();
 		Button button = t.GetComponent<Button> ();
-		if (text && text.enabled && text.text != "" && text.color.a * text.crossFadeAlpha > 0f)
-			Console.WriteLine ("  " + t.name + ": " + text.text.Replace (" \n", " ").Replace ('\n', ' '));
-		if (mesh && mesh.text != "" && mesh.color.a > 0f)
-			Console.WriteLine ("  " + t.name + ": " + mesh.text.Replace (" \n", " ").Replace ('\n', ' '));
+		string shown = text && text.enabled && text.color.a * text.crossFadeAlpha > 0f ? text.text : mesh && mesh.color.a > 0f ? mesh.text : "";
+		if (shown != "")
+			Console.WriteLine ("  " + t.name + ": " + shown.Replace (" \n", " ").Replace ('\n', ' '));
 		if (button && button.enabled)
 			buttons.Add (button.interactable ? t.name : t.name + " (off)");
 		for (int i = 0; i < t.childCount; i++)

@@ -19,7 +19,6 @@ public class iTween : MonoBehaviour
 	float mTime, mDelay, mElapsed;
 	string mOnComplete;
 	GameObject mTarget;
-	bool mDone;
 
 	public static Hashtable Hash (params object[] args)
 	{
@@ -124,15 +123,12 @@ public class iTween : MonoBehaviour
 
 	void Update ()
 	{
-		if (mDone)
-			return;
 		mElapsed += Time.deltaTime;
 		if (mElapsed < mDelay)
 			return;
 		float k = mTime > 0f ? (mElapsed - mDelay) / mTime : 1f;
 		mApply (k);
 		if (k >= 1f) {
-			mDone = true;
 			Destroy (this);
 			if (mOnComplete != null)
 				mTarget.SendMessage (mOnComplete);

@@ -62,11 +62,6 @@ namespace UnityEngine
 		{
 			return a + (b - a) * Mathf.Clamp01 (t);
 		}
-
-		public override string ToString ()
-		{
-			return string.Format ("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
-		}
 	}
 
 	public struct Color
