@@ -105,7 +105,7 @@ public class Gilli : MonoBehaviour
 				mGillis.Add(_Gillis._GilliArray[i]);
 			}
 		}
-		mTempGilliData = _Gillis._GilliArray[Random.Range(0,_Gillis._GilliArray.Length)];
+		mTempGilliData = mGillis[Random.Range(0,mGillis.Count)];
 		mCurrentMaxDistance = _EnvMaxDistances[mEnv - 1];
 		_MaxDistanceObj.transform.position = new Vector3(mCurrentMaxDistance , 0,0);
 		mGilliData = mGillis[Random.Range(0,mGillis.Count)];

@@ -90,9 +90,9 @@ public class ResultScreen : MonoBehaviour
 	}
 	public void OnRetryBtnClicked()
 	{
-		// Clears the per-run distance before starting a new run.
-		PlayerPrefs.SetInt("BestDistance", 0);
 		if (_IsCoinAnimationCompleted) {
+			// Clears the per-run distance before starting a new run.
+			PlayerPrefs.SetInt("BestDistance", 0);
 			SceneManager.LoadScene ("GameScene");
 		}
 	}

@@ -34,7 +34,7 @@ public class ScrollHandler : MonoBehaviour {
 
 	void ScrollEnd()
 	{
-		float posX = _ScrollContent.transform.position.x;
+		float posX = _ScrollContent.transform.localPosition.x;
 		for (int i = 0; i < mPagePos.Length; i++) {
 			float posX1 = Mathf.Abs(posX);
 			// Snaps to the first page lying within one page width of the current offset; page 1's

@@ -13,12 +13,12 @@ public class ThandaTab : MonoBehaviour
     }
 
     /// <summary>
-    /// Values above 1 fill the bar completely, since fillAmount runs from 0 to 1.
+    /// Power and strength run up to 3, so they are divided by 3 to fill the bar's 0 to 1.
     /// </summary>
     public virtual void SetThandaData(ThandaData thandaData)
     {
         _Thanda.sprite = thandaData._Thanda;
-        _PowerProgress.fillAmount = thandaData._Power;
-        _StrengthProgress.fillAmount = thandaData._Strength;
+        _PowerProgress.fillAmount = thandaData._Power / 3f;
+        _StrengthProgress.fillAmount = thandaData._Strength / 3f;
     }
 }

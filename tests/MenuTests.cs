@@ -75,6 +75,9 @@ public class MenuTests : HostTest
 		// Pages are 1500 / 3 wide, less half of padding 40 minus spacing 20.
 		Run ("wait 0.2");
 		Assert.Equal (-490f, Host.Find ("Modes").transform.localPosition.x);
+		// The snap reads the content's offset within the scroll view, wherever the view stands.
+		Run ("put ModesScroll 300 0", "put Modes -200 0", "click ModesScroll", "wait 0.6");
+		Assert.Equal (-490f, Host.Find ("Modes").transform.localPosition.x);
 	}
 
 	[Fact]
