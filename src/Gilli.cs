@@ -112,7 +112,7 @@ public class Gilli : MonoBehaviour
 		if(mTrail!=null)
 		Destroy(mTrail);
 
-		mTrail = Instantiate(mGilliData._Trail) as GameObject;
+		mTrail = Instantiate(mGilliData._Trail);
 		mTrail.transform.SetParent(transform);
 		mTrail.transform.localPosition = Vector3.zero;
 
@@ -161,9 +161,9 @@ public class Gilli : MonoBehaviour
         if (collision.transform.name == "Balloon")
         {
             collision.transform.gameObject.SetActive(false);
-            GameObject mFX = Instantiate(_BalloonBlast) as GameObject;
+            GameObject mFX = Instantiate(_BalloonBlast);
             mFX.transform.position = transform.position;
-            GameObject mScore = Instantiate(_ScoreEffect) as GameObject;
+            GameObject mScore = Instantiate(_ScoreEffect);
             mScore.GetComponent<ScoreEffect>().SetScore(50, gameObject.transform.position,30);
             Destroy(mFX, 1);
             Destroy(mScore, 0.5f);
@@ -223,7 +223,7 @@ public class Gilli : MonoBehaviour
 			}
 			if (_GilliState == GilliState.eFLYING)
 			{
-				GameObject mParticle = Instantiate(_GroundHitParticle) as GameObject;
+				GameObject mParticle = Instantiate(_GroundHitParticle);
 				mParticle.transform.position = transform.position;
 				gameObject.GetComponent<CircleCollider2D>().enabled = false;
 			}
@@ -257,7 +257,7 @@ public class Gilli : MonoBehaviour
 				_CommentText.GetComponent<CommentText>().SetComment("Good Hit");
 			}
 
-			GameObject mScore = Instantiate(_ScoreEffect) as GameObject;
+			GameObject mScore = Instantiate(_ScoreEffect);
 			mScore.GetComponent<ScoreEffect>().SetScore(mCurrentScoreValue, gameObject.transform.position, 100);
 			mScoreValue += mCurrentScoreValue;
 			_Flag.SetActive(true);

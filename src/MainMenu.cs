@@ -79,14 +79,14 @@ public class MainMenu : MonoBehaviour
 	{
 		m_isStorePage = true;
 		m_isInstructionPage = false;
-		_cloneStoreScreen = Instantiate(_StoreScreen) as GameObject; 
+		_cloneStoreScreen = Instantiate(_StoreScreen); 
 	}
 	void LoadBtns()
 	{
 		int mBestLevel = PlayerPrefs.GetInt("BestLevel");
 		for (int i = _TotalNoOfEnvironments; i >0 ; i--)
 		{
-			GameObject mButton = Instantiate(_EnvironmentBtn) as GameObject;
+			GameObject mButton = Instantiate(_EnvironmentBtn);
 			mButton.transform.SetParent(panelToAttachButtonsTo, false);
 			mButton.GetComponent<Image>().sprite = Resources.Load<Sprite>("Modes/" + i);
 			mButton.GetComponent<Image>().SetNativeSize();  

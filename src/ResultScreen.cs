@@ -76,7 +76,7 @@ public class ResultScreen : MonoBehaviour
 	{
 
 		if (_IsCoinAnimationCompleted) {
-			GameObject store = Instantiate (_StoreScreen) as GameObject;
+			GameObject store = Instantiate (_StoreScreen);
 			store.GetComponent<Store> ().SetPreviousScreen (this.gameObject);
 			this.gameObject.SetActive (false);
 		}
@@ -132,7 +132,7 @@ public class ResultScreen : MonoBehaviour
 			count = 0;
 		} else {
 			SoundHandler.Instance.PlayCoinSound();
-			GameObject coinObj = Instantiate (_coinImage) as GameObject;
+			GameObject coinObj = Instantiate (_coinImage);
 			coinObj.transform.parent = _empatyObject.transform;
 			coinObj.transform.position = _empatyObject.transform.position;
 			iTween.MoveTo (coinObj, iTween.Hash ("x", _CoinsTxt.transform.position.x, "y", _CoinsTxt.transform.position.y,"z",_CoinsTxt.transform.position.z, "time", 0.5f

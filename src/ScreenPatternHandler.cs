@@ -17,7 +17,7 @@ public class ScreenPatternHandler : MonoBehaviour {
 		// Builds 12 columns, each copied to the rows of pointers 0 to 4, so _PatternPointers needs
 		// at least five entries.
 		for (int i = 0; i < 12; i++) {
-			GameObject obj = Instantiate(_Patterns[0]) as GameObject;
+			GameObject obj = Instantiate(_Patterns[0]);
 			patternList.Add(obj);
 			Vector3 pos = _PatternPointers[0].transform.position;
 			if (patternList.Count > 1) {
@@ -28,16 +28,16 @@ public class ScreenPatternHandler : MonoBehaviour {
 			}
 
 			obj.transform.position = pos;
-			GameObject obj1 = Instantiate(_Patterns[0]) as GameObject;
+			GameObject obj1 = Instantiate(_Patterns[0]);
 			pos.y = _PatternPointers[1].transform.position.y;
 			obj1.transform.position = pos;
-			GameObject obj2 = Instantiate(_Patterns[0]) as GameObject;
+			GameObject obj2 = Instantiate(_Patterns[0]);
 			pos.y = _PatternPointers[2].transform.position.y;
 			obj2.transform.position = pos;
-			GameObject obj3 = Instantiate(_Patterns[0]) as GameObject;
+			GameObject obj3 = Instantiate(_Patterns[0]);
 			pos.y = _PatternPointers[3].transform.position.y;
 			obj3.transform.position = pos;
-			GameObject obj4 = Instantiate(_Patterns[0]) as GameObject;
+			GameObject obj4 = Instantiate(_Patterns[0]);
 			pos.y = _PatternPointers[4].transform.position.y;
 			obj4.transform.position = pos;
 		}

@@ -31,7 +31,7 @@ public class Store : MonoBehaviour
 		for (int i = 0; i < _Thandas._ThandaArray.Length; i++) {
 			// Tabs are cloned from the template in array order, so a _ThandaList index matches the
 			// _ThandaArray index; the template is destroyed afterwards.
-			GameObject tab = Instantiate (_ThandaTab) as GameObject;
+			GameObject tab = Instantiate (_ThandaTab);
 			tab.transform.SetParent (_ThandaTab.transform.parent);
 			tab.transform.localScale = Vector3.one;
 			tab.SetActive (true);
