@@ -88,7 +88,7 @@ public class Gilli : MonoBehaviour
 		IsMaxDistanceReached = false;
 		EnableCamHandlers(true);
 		mGameOver = false;
-		_CommentText.transform.localScale = new Vector2(0,0);
+		_CommentText.transform.localScale = Vector2.zero;
 
 		GameplayManager.Instance._GameplayHUD.EnableTap(true);
 		_GilliState = GilliState.eNONE;
@@ -240,9 +240,7 @@ public class Gilli : MonoBehaviour
     }
 	void OnGilliStopped()
 	{
-		int mScoreValue = 0;
-		int mDiffScore = (ScoreHandler.Instance.Score - mCurrentScore);
-		mScoreValue += mDiffScore;
+		int mScoreValue = ScoreHandler.Instance.Score - mCurrentScore;
 
 		int mCurrentScoreValue = (int)(transform.position.x *5.0f);
 		if(mCurrentScoreValue > 0  )

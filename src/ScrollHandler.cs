@@ -36,10 +36,9 @@ public class ScrollHandler : MonoBehaviour {
 	{
 		float posX = _ScrollContent.transform.localPosition.x;
 		for (int i = 0; i < mPagePos.Length; i++) {
-			float posX1 = Mathf.Abs(posX);
 			// Snaps to the first page lying within one page width of the current offset; page 1's
 			// offset serves as that width, so at least two pages are needed.
-			if(posX1 - mPagePos[i].x < mPagePos[1].x)
+			if(Mathf.Abs(posX) - mPagePos[i].x < mPagePos[1].x)
 			{
 				_ScrollContent.transform.localPosition = - mPagePos[i];
 				break;
