@@ -14,20 +14,20 @@ public class GameplayHUD : MonoBehaviour {
 
 	public int[] _LevelHitCount;
 
-	int totalHitCount = 0;
+	int levelHitIndex = 0;
 
 	public Sprite _ThirdThemeSprite;
 	public GameObject _InstructionPanel, themeUnlockedPanel;
 	void Start ()
 	{
         _TapObj.SetActive(false);
-        Invoke("SetTurnProgrssBar",0.2f);
+        Invoke("SetTurnProgressBar",0.2f);
         Invoke("EnableTapButton",0.1f);
-        Invoke("OnshowInstructionPage", 0.1f);
+        Invoke("OnShowInstructionPage", 0.1f);
 
     }
 
-    public void OnshowInstructionPage()
+    public void OnShowInstructionPage()
     {
         if(PlayerPrefs.GetInt("ShowInstruction")==0)
         {
@@ -64,7 +64,7 @@ public class GameplayHUD : MonoBehaviour {
 		if(ScoreHandler.Instance.TurnProgress < 0)
 		ScoreHandler.Instance.TurnProgress = 0f;
 
-		SetTurnProgrssBar();
+		SetTurnProgressBar();
 		int mCurrentLP = PlayerPrefs.GetInt("LevelProgress");
 		PlayerPrefs.SetInt("LevelProgress",mCurrentLP + 1);
 		SetLevel ();
@@ -72,15 +72,15 @@ public class GameplayHUD : MonoBehaviour {
 	}
 	public void SetLevel()
 	{
-		if(totalHitCount <= _LevelHitCount.Length)
+		if(levelHitIndex <= _LevelHitCount.Length)
 		{
 			int mHitCount = PlayerPrefs.GetInt("LevelProgress");
-			if(mHitCount  == _LevelHitCount[totalHitCount])
+			if(mHitCount  == _LevelHitCount[levelHitIndex])
 			{
 				mHitCount = 0;
 				PlayerPrefs.SetInt("LevelProgress",0);
 				PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
-				totalHitCount++;
+				levelHitIndex++;
 
 				if(PlayerPrefs.GetInt("BestLevel") < PlayerPrefs.GetInt("Level"))
 				{
@@ -88,11 +88,11 @@ public class GameplayHUD : MonoBehaviour {
 				}
 			}
 
-			if(totalHitCount == _LevelHitCount.Length)
-				totalHitCount = 0;
+			if(levelHitIndex == _LevelHitCount.Length)
+				levelHitIndex = 0;
 			
 			
-			_LevelText.text = "Level: "+PlayerPrefs.GetInt("Level")+"  Hit: " + PlayerPrefs.GetInt("LevelProgress")+"/"+_LevelHitCount[totalHitCount];
+			_LevelText.text = "Level: "+PlayerPrefs.GetInt("Level")+"  Hit: " + PlayerPrefs.GetInt("LevelProgress")+"/"+_LevelHitCount[levelHitIndex];
 		}
 	}
     public void OnCheckNewThemeUnlocked()
@@ -114,7 +114,7 @@ public class GameplayHUD : MonoBehaviour {
 		_ScoreText.text = ScoreHandler.Instance.Score.ToString();
 	}
 
-	public void SetTurnProgrssBar()
+	public void SetTurnProgressBar()
 	{
         
         mChangeInProgress = 0.01f;

@@ -37,7 +37,7 @@ public class Gilli : MonoBehaviour
 	
 	Vector3 mInitialPos,mShadowPos;
 
-	GilliData mGilliData,mTempGilliData;
+	GilliData mGilliData,mJumpGilliData;
 	bool mGameOver;
 	int mCurrentScore;
 
@@ -105,7 +105,7 @@ public class Gilli : MonoBehaviour
 				mGillis.Add(_Gillis._GilliArray[i]);
 			}
 		}
-		mTempGilliData = mGillis[Random.Range(0,mGillis.Count)];
+		mJumpGilliData = mGillis[Random.Range(0,mGillis.Count)];
 		mCurrentMaxDistance = _EnvMaxDistances[mEnv - 1];
 		_MaxDistanceObj.transform.position = new Vector3(mCurrentMaxDistance , 0,0);
 		mGilliData = mGillis[Random.Range(0,mGillis.Count)];
@@ -130,7 +130,7 @@ public class Gilli : MonoBehaviour
 	{
 		_GilliState = GilliState.eJUMPING;
 		_SwipeGesture.IsClicked = false;
-		_rigidBody.velocity = new Vector3(mTempGilliData._StartDirection,mTempGilliData._StartSpeed,0f);
+		_rigidBody.velocity = new Vector3(mJumpGilliData._StartDirection,mJumpGilliData._StartSpeed,0f);
 		_rigidBody.angularVelocity = Random.Range(1800f, 2000f);
 		mCurrentScore = ScoreHandler.Instance.Score;
 		_rigidBody.mass = mGilliData._massValue;
@@ -156,7 +156,7 @@ public class Gilli : MonoBehaviour
             _GilliState = GilliState.eFLICKABLE;
             _SwipeGesture.mIsFlickable = true;
             gameObject.GetComponent<CircleCollider2D>().enabled = true;
-            _rigidBody.velocity = new Vector3(mTempGilliData._ColliderDirection, mTempGilliData._ColliderSpeed, 0f);
+            _rigidBody.velocity = new Vector3(mJumpGilliData._ColliderDirection, mJumpGilliData._ColliderSpeed, 0f);
         }
         if (collision.transform.name == "Balloon")
         {
@@ -187,7 +187,7 @@ public class Gilli : MonoBehaviour
 					mGameOver = true;
 					gameObject.GetComponent<CircleCollider2D>().enabled = false;
 					_GilliState = GilliState.eNONE;
-					GameplayManager.Instance._GameplayHUD.SetTurnProgrssBar();
+					GameplayManager.Instance._GameplayHUD.SetTurnProgressBar();
 					if(ScoreHandler.Instance.TurnProgress <= 0)
 					{
 						OnGameOver();
@@ -210,7 +210,7 @@ public class Gilli : MonoBehaviour
 			if (_GilliState == GilliState.eFLICKABLE)
 			{
 				gameObject.GetComponent<CircleCollider2D>().enabled = false;
-				GameplayManager.Instance._GameplayHUD.SetTurnProgrssBar();
+				GameplayManager.Instance._GameplayHUD.SetTurnProgressBar();
 				_GilliState = GilliState.eNONE;
 				if (ScoreHandler.Instance.TurnProgress <= 0)
 				{
@@ -286,7 +286,7 @@ public class Gilli : MonoBehaviour
 		if(ScoreHandler.Instance.TurnProgress > 1)
 			ScoreHandler.Instance.TurnProgress = 1;
 
-        GameplayManager.Instance._GameplayHUD.SetTurnProgrssBar();
+        GameplayManager.Instance._GameplayHUD.SetTurnProgressBar();
         ScoreHandler.Instance.Score += mCurrentScoreValue;
 		if(mScoreValue > ScoreHandler.Instance.Max)
 		{

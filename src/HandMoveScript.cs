@@ -8,10 +8,10 @@ public class HandMoveScript : MonoBehaviour {
     public GameObject pointA;
     public GameObject pointB;
 	void OnEnable () {
-        StartCoroutine(MoveTPosition());
+        StartCoroutine(MoveToPosition());
     }
 	
-    IEnumerator MoveTPosition()
+    IEnumerator MoveToPosition()
     {
         float elapsedTime = 0;
         while (elapsedTime < speed)
@@ -21,7 +21,7 @@ public class HandMoveScript : MonoBehaviour {
             yield return null;
         }
         transform.position = pointA.transform.position;
-        StartCoroutine(MoveTPosition());
+        StartCoroutine(MoveToPosition());
    }
     
 }

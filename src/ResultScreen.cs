@@ -19,10 +19,10 @@ public class ResultScreen : MonoBehaviour
 	public Text _highScoreObject;
 	public Text _maxDistObject;
 	private int count;
-	private bool distroyFlag;
+	private bool coinsCredited;
 	private bool _IsCoinAnimationCompleted = true;
 	private int iEarnedCoinsCount;
-	private int tempScore;
+	private int shownCoins;
 	private int totalCoins;
 	private bool mScoreUpdate;
 	// Use this for initialization
@@ -54,7 +54,7 @@ public class ResultScreen : MonoBehaviour
 			PlayerPrefs.SetInt("ResultScreenCoinsAdd",0);
 			if (iEarnedCoinsCount > 0) {
 				_doubleCoinBtn.gameObject.SetActive (true);
-				distroyFlag = false;
+				coinsCredited = false;
 				Invoke ("CoinAddingUpdate", 1.5f);
 				// Store and home buttons do nothing until Update finishes counting the coins up.
 				_IsCoinAnimationCompleted = false;
@@ -120,7 +120,7 @@ public class ResultScreen : MonoBehaviour
 
 	public void CoinAddingUpdate()
 	{
-		distroyFlag = false;
+		coinsCredited = false;
 		InvokeRepeating("CoinsGeneration",0.0f,0.05f);
 	}
 	private void CoinsGeneration()
@@ -147,13 +147,13 @@ public class ResultScreen : MonoBehaviour
 	{
 		// Only the first coin to land credits the total. After a rewarded video, CoinAddingUpdate
 		// clears the flag, so Score / 100 is added a second time, which doubles the reward.
-		if (!distroyFlag) {
+		if (!coinsCredited) {
 			mScoreUpdate = true;
-			distroyFlag = true;
+			coinsCredited = true;
 			string coins = PlayerPrefs.GetString ("TotalCoins");
 			// TotalCoins is stored as a string, and int.Parse throws on a non-numeric value; the
 			// splash writes "0" on first run.
-			tempScore = int.Parse(coins);
+			shownCoins = int.Parse(coins);
 			totalCoins = int.Parse (coins) + (ScoreHandler.Instance.Score / 100);
 			PlayerPrefs.SetString ("TotalCoins", totalCoins.ToString ());
 		}
@@ -166,8 +166,8 @@ public class ResultScreen : MonoBehaviour
 			// else 1, and Min stops the last step overshooting; 100 to 130 shows 100, 105, up to
 			// 130.
 			if (int.Parse (_CoinsTxt.text) < totalCoins) {
-				_CoinsTxt.text = Mathf.Min (tempScore, totalCoins).ToString ();
-				tempScore = tempScore + (iEarnedCoinsCount>20?5:1);
+				_CoinsTxt.text = Mathf.Min (shownCoins, totalCoins).ToString ();
+				shownCoins = shownCoins + (iEarnedCoinsCount>20?5:1);
 			} else {
 				_IsCoinAnimationCompleted = true;
 				mScoreUpdate = false;

@@ -115,8 +115,8 @@ public class StoreThandaTab : ThandaTab {
 	{
 		if (receivedStatus == "true") {
 			// Each completed video adds one to the saved count and redraws this tab.
-			string _SaveKey = "Thanda"+mThandaData.id;
-			PlayerPrefs.SetInt(_SaveKey,PlayerPrefs.GetInt(_SaveKey)+1);
+			string saveKey = "Thanda"+mThandaData.id;
+			PlayerPrefs.SetInt(saveKey,PlayerPrefs.GetInt(saveKey)+1);
 			SetThandaData (mThandaData);
 		}
 	}
